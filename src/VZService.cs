@@ -20,7 +20,7 @@ namespace VitalZenService
             }
             catch (Exception ex)
             {
-                Gallefen.EventManager.Instance.SetExeption(ex);
+                ErrorManagerOnInstall.Instance.SetException(ex);
             }
         }
 
@@ -34,7 +34,7 @@ namespace VitalZenService
             }
             catch (Exception ex)
             {
-                Gallefen.EventManager.Instance.SetExeption(ex);
+                ErrorManagerOnInstall.Instance.SetException(ex);
             }
         }
 
@@ -46,7 +46,7 @@ namespace VitalZenService
             }
             catch (Exception ex)
             {
-                Gallefen.EventManager.Instance.SetExeption(ex);
+                ErrorManagerOnInstall.Instance.SetException(ex);
             }
         }
 
