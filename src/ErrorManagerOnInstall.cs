@@ -26,8 +26,8 @@ namespace VitalZenService
 
         public ErrorManagerOnInstall()
         {
-            // Ticks in the name give each instance its own file. The directory is not created
-            // here, so the write fails if it is absent.
+            // Ticks in the name give each instance its own file. SetException creates the
+            // directory if it is absent.
             m_FileName = "C:\\Temp\\iError." + DateTime.Now.Ticks + ".txt";
         }
 
@@ -35,6 +35,7 @@ namespace VitalZenService
         {
             try
             {
+                System.IO.Directory.CreateDirectory("C:\\Temp");
                 System.Text.StringBuilder fileContext = new System.Text.StringBuilder();
                 // The file is read back and rewritten whole, so earlier reports stay ahead of the
                 // new one.

@@ -14,13 +14,13 @@ namespace VitalZenService
             InitializeComponent();
             try
             {
-                // If construction fails, m_Manager stays null, so later OnStart and OnStop calls
-                // throw and get logged too.
+                // If construction fails, the failure is logged and the service is not built.
                 m_Manager = new VZCManager();
             }
             catch (Exception ex)
             {
                 ErrorManagerOnInstall.Instance.SetException(ex);
+                throw;
             }
         }
 
@@ -28,13 +28,13 @@ namespace VitalZenService
         {
             try
             {
-                // Exceptions are logged and swallowed, so the service still reports a successful
-                // start.
+                // Exceptions are logged and passed on, so the host sees the start fail.
                 m_Manager.OnStart(args);
             }
             catch (Exception ex)
             {
                 ErrorManagerOnInstall.Instance.SetException(ex);
+                throw;
             }
         }
 
