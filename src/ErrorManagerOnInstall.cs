@@ -42,10 +42,10 @@ namespace VitalZenService
                 if (System.IO.File.Exists(m_FileName))
                     fileContext.AppendLine(System.IO.File.ReadAllText(m_FileName));
 
-                bool cancel = true;
+                bool moreToWrite = true;
                 Exception currentEx = ex;
 
-                while (cancel)
+                while (moreToWrite)
                 {
                     fileContext.AppendLine("***********************************************");
                     fileContext.AppendLine("Type : " + currentEx.GetType());
@@ -58,11 +58,11 @@ namespace VitalZenService
                     // GetType and lands in the catch.
                     if (currentEx.InnerException != null)
                     {
-                        cancel = true;
+                        moreToWrite = true;
                         currentEx = currentEx.InnerException;
                     }
                     else
-                        cancel = false;
+                        moreToWrite = false;
                 }
 
                 System.IO.File.WriteAllText(m_FileName, fileContext.ToString());
